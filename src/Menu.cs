@@ -74,9 +74,12 @@ public class Menu : MonoBehaviour
 			    break;
 
 			case "Cancel":
+				// Death froze time; the game-over screen is invoked in scaled time.
+				Time.timeScale = 1;
 				print("Cancel");
 				print(GameObject.Find("User").GetComponent<User>().Distance);
 				GameObject.Find("User").GetComponent<User>().SureDead();
+				GameObject.Find("Dead").SetActive(false);
 				break;
 			case "Revive":
 				// Revive, RunAgain and MainMenu restore timeScale first, because LoadLevel and

@@ -1397,6 +1397,9 @@ public class User : MonoBehaviour
 						sliding = false;
 						revivePumpkin = 5;
 						GameOverUI = false;
+						dead = false;
+						GameObject.Find ("GameOver").SetActive (false);
+						activateScreen ("GamePlay");
 						GameObject.Find ("Main Camera").GetComponent<GoogleMobileAdsDemoScript> ().cnt = 1;
 						allAudios [12].volume = 0;
 						vol = 0;
