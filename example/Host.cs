@@ -51,6 +51,7 @@ public static class Host
 			GameObject.Find ("User").SendMessage ("OnTriggerEnter", Nearest (rest).collider);
 			break;
 		case "land":
+			// The body comes to rest at the object's height, as the physics would put it.
 			GameObject ground = Nearest (rest);
 			Transform runner = GameObject.Find ("User").transform;
 			runner.position = new Vector3 (runner.position.x, ground.transform.position.y, runner.position.z);

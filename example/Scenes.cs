@@ -170,7 +170,6 @@ public static class Scenes
 	static void Items ()
 	{
 		InvDatabase db = Make ("Database").AddComponent<InvDatabase> ();
-		db.items = new List<InvBaseItem> ();
 		string[] names = { "Sword", "Axe", "Buckler", "Armor" };
 		InvBaseItem.Slot[] slots = { InvBaseItem.Slot.Weapon, InvBaseItem.Slot.Weapon, InvBaseItem.Slot.Shield, InvBaseItem.Slot.Body };
 		for (int i = 0; i < 4; i++)

@@ -37,8 +37,9 @@ public class ItemTests : Play
 	{
 		Do ("load Items", "wait 0.02", "click BagSlot0", "click WeaponSlot");
 		Assert.Equal ("AxeModel(Clone)", Model ("WeaponPoint"));
-		Do ("click BagSlot2", "click WeaponSlot");
+		Do ("click BagSlot0", "click WeaponSlot");
 		Assert.Equal ("", Model ("WeaponPoint"));
+		Do ("click BagSlot2");
 	}
 
 	[Fact]
