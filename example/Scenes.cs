@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 // The scenes, built in code: each object carries just what the scripts find, read or need; no art.
