@@ -139,16 +139,16 @@ public class Menu : MonoBehaviour
 				Application.LoadLevel("Home");
 				break;
 			case "UpgradeShield":
-				// Upgrades only if the coins left cover that level's cost; otherwise it only logs.
-				if(data.getData("CoinLeft") >= data.getDataCoin("ShieldLevel")) data.UpdatePower("ShieldLevel");
+				// Upgrades only below the maximum level and if the coins left cover that level's cost; otherwise it only logs.
+				if(data.getDataCoin("ShieldLevel") > 0 && data.getData("CoinLeft") >= data.getDataCoin("ShieldLevel")) data.UpdatePower("ShieldLevel");
                 else print("UpgradeShield");
 				break;	
 			case "UpgradeBroom":
-				if(data.getData("CoinLeft") >= data.getDataCoin("BroomLevel")) data.UpdatePower("BroomLevel");
+				if(data.getDataCoin("BroomLevel") > 0 && data.getData("CoinLeft") >= data.getDataCoin("BroomLevel")) data.UpdatePower("BroomLevel");
 				else print("UpgradeBroom");
 				break;
 			case "UpgradeMagnet":
-				if(data.getData("CoinLeft") >= data.getDataCoin("MagnetLevel")) data.UpdatePower("MagnetLevel");
+				if(data.getDataCoin("MagnetLevel") > 0 && data.getData("CoinLeft") >= data.getDataCoin("MagnetLevel")) data.UpdatePower("MagnetLevel");
                 else print("UpgradeMagnet");
 				break;
 			case "BackOption":

@@ -94,9 +94,9 @@ public class UserData : MonoBehaviour {
 	}
 
 	void UpdateInvenrotyButton(string a, string b, string c){
-		// The upgrade button and its sprite are enabled only when coins cover the price of the
-		// next level.
-		if(getData("CoinLeft") >= getDataCoin(a)){
+		// The upgrade button and its sprite are enabled only when there is a next level (price 0
+		// is the maximum) and coins cover its price.
+		if(getDataCoin(a) > 0 && getData("CoinLeft") >= getDataCoin(a)){
 			GameObject.Find(b).collider.enabled = true;
 			GameObject.Find(c).GetComponent<UISprite>().enabled = true;
 		}else{

@@ -40,6 +40,7 @@ public class MenuTests : Play
 	{
 		PlayerPrefs.SetInt ("CoinLeft", 1000);
 		PlayerPrefs.SetInt ("ShieldLevel", 1);
+		PlayerPrefs.SetInt ("MagnetLevel", 5);
 		Do ("load Home", "wait 0.02", "click Store");
 		Assert.Equal ("1500", Text ("CoinShield"));
 		Assert.Equal ("500", Text ("CoinBroom"));
@@ -49,6 +50,8 @@ public class MenuTests : Play
 		Assert.False (Get<UISprite> ("SBS").enabled);
 		Assert.True (Find ("UpgradeBroom").collider.enabled);
 		Assert.True (Get<UISprite> ("BBS").enabled);
+		Assert.False (Find ("UpgradeMagnet").collider.enabled);
+		Assert.False (Get<UISprite> ("MBS").enabled);
 	}
 
 	[Fact]
@@ -63,6 +66,9 @@ public class MenuTests : Play
 		Do ("click UpgradeBroom");
 		Assert.Equal (1, Pref ("BroomLevel"));
 		Assert.Contains ("UpgradeBroom", printed.ToString ());
+		PlayerPrefs.SetInt ("ShieldLevel", 5);
+		Do ("click UpgradeShield");
+		Assert.Equal (new [] { 5, 0 }, new [] { "ShieldLevel", "CoinLeft" }.Select (Pref));
 	}
 
 	[Fact]
