@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 27 to 30: the effects pack's scripts on the Effects scene.
+// The effects pack's scripts on the Effects scene.
 public class EffectTests : Play
 {
 	[Fact]

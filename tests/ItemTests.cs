@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 31 to 34: the inventory example scripts on the Items scene.
+// The inventory example scripts on the Items scene.
 public class ItemTests : Play
 {
 	static string Model (string point) { return string.Join (",", Find (point).GetComponentsInChildren<Transform> ().Skip (1).Select (t => t.name)); }

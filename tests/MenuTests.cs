@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 11: the splash, the loading scene and the Home menu.
+// The splash, the loading scene and the Home menu.
 public class MenuTests : Play
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 to 26: the run on the GamePlay scene.
+// The run on the GamePlay scene.
 public class RunTests : Play
 {
 	[Fact]
