@@ -73,7 +73,6 @@ public class User : MonoBehaviour
 			private float pathGenTime;
 			public int CointCollect;
 			public int PumpkinCollect;
-			static Dictionary<string, int> bh;
 
 			private CapsuleCollider capsuleCollider;
 			private float sensitivity;
@@ -141,8 +140,7 @@ public class User : MonoBehaviour
 						activateScreen ("GamePlay");
 
 						GameOverUI = false;
-						GameObject a = GameObject.Find ("GroundControl");
-						con = a.GetComponent ("PathGen") as PathGen;
+						con = GameObject.Find ("GroundControl").GetComponent ("PathGen") as PathGen;
 						data = GameObject.Find ("GroundControl").GetComponent ("UserData") as UserData;
 						data.UpdateData ("TotalGames", 1, 1);
 						GameObject.Find ("Power").GetComponent<UIScrollBar> ().barSize = 0f;
@@ -277,7 +275,7 @@ public class User : MonoBehaviour
 								capsuleCollider.center = new Vector3 (0f, -1.5f, 0f);
 								capsuleCollider.direction = 2;
 						} else {
-								capsuleCollider.center = new Vector3 (0f, 0f - 0.25f, 0f);
+								capsuleCollider.center = new Vector3 (0f, -0.25f, 0f);
 								capsuleCollider.direction = 1;
 						}
 
