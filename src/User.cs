@@ -578,23 +578,23 @@ public class User : MonoBehaviour
 		}
 	
 			/// <summary>
-			/// Clamps a to within c of b; for example a 5.5, b 3, c 2 returns 5, and a 4 returns 4
-			/// unchanged.
+			/// Clamps position to within limit of centre; for example position 5.5, centre 3, limit 2
+			/// returns 5, and position 4 returns 4 unchanged.
 			/// </summary>
-			private float restricredLane (float a, float b, float c)
+			private float restricredLane (float position, float centre, float limit)
 			{
 				
-						if (a > b) {
-								if (a - b > c) {
-										return b + c;
+						if (position > centre) {
+								if (position - centre > limit) {
+										return centre + limit;
 								} else {
-										return a;
+										return position;
 								}
 						} else {
-								if (b - a > c) {
-										return b - c;
+								if (centre - position > limit) {
+										return centre - limit;
 								} else {
-										return a;
+										return position;
 								}
 						}
 			}
@@ -633,7 +633,7 @@ public class User : MonoBehaviour
 														}
 												} else if (swipeValue < 0 && isGrounded) {
 														if (transform.position.y < 2.16f) {
-																SLD ();
+																Slide ();
 																slideTime = Time.time;
 														}
 												}
@@ -690,7 +690,7 @@ public class User : MonoBehaviour
 										arrowKeyPressed = true;
 								} else if (Input.GetKeyDown (KeyCode.DownArrow) && !sliding) {
 										slideTime = Time.time;
-										SLD ();
+										Slide ();
 								} else if (Input.GetKey (KeyCode.A)) {
 										leftLane (0.1f);
 								} else if (Input.GetKey (KeyCode.S)) {
@@ -786,7 +786,7 @@ public class User : MonoBehaviour
 						}
 			}
 	
-			private void SLD ()
+			private void Slide ()
 			{
 						// Slides only start on the ground and not mid-jump; each one ends after 1
 						// s unless a cave holds it.
@@ -829,17 +829,17 @@ public class User : MonoBehaviour
 			{
 						Witchbroom = true;
 						broomStartTime = Time.time;
-						GameObject tmpObj1 = (GameObject)Instantiate (BroomStick, BroomStick.transform.position, Quaternion.identity);
-						GameObject tmpObj2 = (GameObject)Instantiate (BroomEffect, BroomEffect.transform.position, Quaternion.identity);
+						GameObject broom = (GameObject)Instantiate (BroomStick, BroomStick.transform.position, Quaternion.identity);
+						GameObject effect = (GameObject)Instantiate (BroomEffect, BroomEffect.transform.position, Quaternion.identity);
 
-						tmpObj1.transform.name = "Broom";
-						tmpObj1.transform.position = transform.position;
-						tmpObj1.transform.rotation = transform.rotation;
+						broom.transform.name = "Broom";
+						broom.transform.position = transform.position;
+						broom.transform.rotation = transform.rotation;
 
-						tmpObj2.transform.name = "BroomEffect";
-						tmpObj2.transform.parent = tmpObj1.transform;
-						tmpObj2.transform.rotation = transform.rotation;
-						tmpObj2.transform.position = new Vector3 (transform.position.x, transform.position.y - 0.25f, transform.position.z);
+						effect.transform.name = "BroomEffect";
+						effect.transform.parent = broom.transform;
+						effect.transform.rotation = transform.rotation;
+						effect.transform.position = new Vector3 (transform.position.x, transform.position.y - 0.25f, transform.position.z);
 
 						// The saved speed is what slowDownBroomSpeed and BroomComplete return to
 						// after the 45 broom speed.
@@ -885,8 +885,8 @@ public class User : MonoBehaviour
 			private void ShieldActive ()
 			{
 						SheildActivity = true;
-						GameObject tmpObj = (GameObject)Instantiate (Sheild, transform.position, Quaternion.identity);
-						tmpObj.transform.name = "Sheild";
+						GameObject shield = (GameObject)Instantiate (Sheild, transform.position, Quaternion.identity);
+						shield.transform.name = "Sheild";
 						Invoke ("SheildDeactivate", timeSheild);
 			}
 		

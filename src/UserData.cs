@@ -82,9 +82,9 @@ public class UserData : MonoBehaviour {
 		}
 	}
 
-	void UpdateOptionBar(string a, string b){
+	void UpdateOptionBar(string slider, string key){
 		// Stored values run 0 to 100 and the slider 0 to 1, so 50 becomes 0.5.
-		GameObject.Find(a).GetComponent<UISlider>().value = getData(b) / 100.0f;
+		GameObject.Find(slider).GetComponent<UISlider>().value = getData(key) / 100.0f;
 	}
 
 	public void UpdateOption(){
@@ -93,37 +93,37 @@ public class UserData : MonoBehaviour {
 		PlayerPrefs.SetInt("Sound",(int)(GameObject.Find("SoundBar").GetComponent<UISlider>().value * 100.0f));
 	}
 
-	void UpdateInvenrotyButton(string a, string b, string c){
+	void UpdateInvenrotyButton(string level, string button, string sprite){
 		// The upgrade button and its sprite are enabled only when there is a next level (price 0
 		// is the maximum) and coins cover its price.
-		if(getDataCoin(a) > 0 && getData("CoinLeft") >= getDataCoin(a)){
-			GameObject.Find(b).collider.enabled = true;
-			GameObject.Find(c).GetComponent<UISprite>().enabled = true;
+		if(getDataCoin(level) > 0 && getData("CoinLeft") >= getDataCoin(level)){
+			GameObject.Find(button).collider.enabled = true;
+			GameObject.Find(sprite).GetComponent<UISprite>().enabled = true;
 		}else{
-			GameObject.Find(b).collider.enabled = false;
-			GameObject.Find(c).GetComponent<UISprite>().enabled = false;
+			GameObject.Find(button).collider.enabled = false;
+			GameObject.Find(sprite).GetComponent<UISprite>().enabled = false;
 		}
 	}
 
-	void UpdateInventoryBar(string a, string b){
+	void UpdateInventoryBar(string level, string bar){
 		// Each level fills a fifth of the bar, so level 3 shows 0.6 and level 5 a full bar.
-		GameObject.Find(b).GetComponent<UISlider>().value = getData(a) * 0.2f;
+		GameObject.Find(bar).GetComponent<UISlider>().value = getData(level) * 0.2f;
 	}
 
-	void UpdateInventoryLebel(string a, string b){
-		GameObject.Find(b).GetComponent<UILabel>().text  = getDataCoin(a).ToString();
+	void UpdateInventoryLebel(string level, string label){
+		GameObject.Find(label).GetComponent<UILabel>().text  = getDataCoin(level).ToString();
 	}
 
 	
 	/// <summary>
 	/// A missing key is created as 0, so the recursive call runs once and takes the first branch.
 	/// </summary>
-	void UpdateStatsLebel(string a, string b){
-		if(PlayerPrefs.HasKey(a)){
-			GameObject.Find(a).GetComponent<UILabel>().text = b+PlayerPrefs.GetInt(a);
+	void UpdateStatsLebel(string key, string caption){
+		if(PlayerPrefs.HasKey(key)){
+			GameObject.Find(key).GetComponent<UILabel>().text = caption+PlayerPrefs.GetInt(key);
 		}else{
-			PlayerPrefs.SetInt(a,0);
-			UpdateStatsLebel(a,b);
+			PlayerPrefs.SetInt(key,0);
+			UpdateStatsLebel(key,caption);
 		}
 	}
 
