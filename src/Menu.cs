@@ -115,9 +115,8 @@ public class Menu : MonoBehaviour
 					url = @"http://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id=com.QuateNor.HauntedRun";
 				else
 				{
-				float temp = GameObject.Find("User").GetComponent<User>().GameScore;
 				// The score is rounded to a whole number, e.g. 1234.6 becomes 1235.
-				score = Mathf.Round(temp).ToString();
+				score = Mathf.Round(GameObject.Find("User").GetComponent<User>().GameScore).ToString();
 				print(score);
 				string caption = "I have scored "+score+" on Haunted Run";
 		 		// Each query value is URL-escaped so that spaces and punctuation survive.

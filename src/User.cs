@@ -1461,7 +1461,7 @@ public class User : MonoBehaviour
 			{
 						// Objectives use slots 1 to 6, matched to names O1 to O6; slot 0 and 7 to
 						// 9 are unused.
-						for (int i=1; i<=6; i++) {
+						for (int i=1; i<=ObjectiveVariavles.Length; i++) {
 								Objectives [i] = false;
 								if (data.getData (ObjectiveVariavles [i - 1]) > 0) {
 										Objectives [i] = true;

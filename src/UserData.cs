@@ -12,13 +12,13 @@ public class UserData : MonoBehaviour {
 				PlayerPrefs.SetInt(GameVariable[i],0);
 			}
 		}
-		for(int i=5; i<8; i++){
+		for(int i=5; i<GameVariable.Length; i++){
 			if(!PlayerPrefs.HasKey(GameVariable[i])){
 				PlayerPrefs.SetInt(GameVariable[i],50);
 			}
 		}
 
-		for(int i=0; i<6; i++){
+		for(int i=0; i<ObjectiveVariavle.Length; i++){
 			if(!PlayerPrefs.HasKey(ObjectiveVariavle[i])){
 				PlayerPrefs.SetInt(ObjectiveVariavle[i],0);
 			}
@@ -70,7 +70,7 @@ public class UserData : MonoBehaviour {
 	}
 
 	public void Objective(){
-		for(int i=0; i<6; i++){
+		for(int i=0; i<ObjectiveVariavle.Length; i++){
 			print(getData(ObjectiveVariavle[i]));
 			print(ObjectiveVariavle[i]+"C");
 			// Any nonzero stored value shows that objective's check sprite.
